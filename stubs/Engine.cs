@@ -281,6 +281,12 @@ namespace UnityEngine {
 			return (T)Components.Find (c => c is T);
 		}
 		/// <summary>
+		/// Every component of type T.
+		/// </summary>
+		public T[] GetComponents<T> () where T : Component {
+			return Components.FindAll (c => c is T).ConvertAll (c => (T)c).ToArray ();
+		}
+		/// <summary>
 		/// The first component whose type has that name, or null.
 		/// </summary>
 		public Component GetComponent (string type) {

@@ -34,6 +34,9 @@ public class Payment : MonoBehaviour {
 	/// </summary>
 	internal bool IsAnswerPay;
 
+	/// <summary>
+	/// Sets the instance.
+	/// </summary>
 	void Awake () {
 		Self = this;
 	}
