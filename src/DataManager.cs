@@ -201,7 +201,7 @@ public class DataManager : MonoBehaviour {
 		if (PlayerPrefs.HasKey (key)) {
 			string[] temps = PlayerPrefs.GetString (key).Split (',');
 			for (int i = 0; i < values.Length && i < temps.Length; i++) {
-				values [i] = (T)System.Convert.ChangeType (temps [i], typeof(T));
+				values [i] = (T)System.Convert.ChangeType (temps [i], typeof (T));
 			}
 		}
 	}

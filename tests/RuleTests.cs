@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -144,7 +145,7 @@ public class RuleTests : GameTest {
 		Assert.Equal (TeachTypeEnum.Null, teachPanel.TeachType);
 		teachPanel.SetStartNextTeach (TeachTypeEnum.Bag);
 		Assert.True (teachPanel.CheckRepeat (TeachTypeEnum.Bag));
-		Assert.True (DataManager.Self.SaveIsTeachBag);
+		Assert.Contains ("SaveIsTeachBag=1", File.ReadAllText (SavePath));
 		teachPanel.SetHandHideLastTeach (TeachTypeEnum.Bag, 1);
 		Assert.True (Shown ("TeachPanel/Bag/0"));
 		teachPanel.SetHandHideLastTeach (TeachTypeEnum.Bag, 0);
@@ -176,6 +177,9 @@ public class RuleTests : GameTest {
 		DataManager.CurChapterManagerScript.ZombieWaveI = 5;
 		Run ("wait 0.1");
 		Assert.False (Shown ("GamePanel/WinHintObj"));
+		StartChapter (ChapterTypeEnum.Main, 3);
+		Assert.Equal (0, DataManager.CurChapterManagerScript.ZombieWaveI);
+		Assert.True (Shown ("GamePanel/WinHintObj"));
 	}
 
 	[Fact]
