@@ -442,13 +442,14 @@ namespace UnityEngine {
 		public static void RunFrame (float seconds) {
 			Time.FrameTime = seconds;
 			Coroutine[] coroutines = Coroutines.ToArray ();
-			foreach (Behaviour behaviour in Behaviours.ToArray ()) {
+			Behaviour[] behaviours = Behaviours.ToArray ();
+			foreach (Behaviour behaviour in behaviours) {
 				if (behaviour.IsRunning && !behaviour.IsStarted) {
 					behaviour.IsStarted = true;
 					behaviour.Send ("Start");
 				}
 			}
-			foreach (Behaviour behaviour in Behaviours.ToArray ()) {
+			foreach (Behaviour behaviour in behaviours) {
 				if (behaviour.IsRunning && behaviour.IsStarted) {
 					behaviour.Send ("Update");
 				}
