@@ -34,11 +34,11 @@ public class HintPosition : MonoBehaviour {
 
 		Vector3 tempV3 = Camera.main.WorldToScreenPoint(targetV3);
 		
-		// A point behind the camera projects mirrored; flipping x and y puts the arrow on the
-		// target's side.
+		// A point behind the camera projects mirrored about the screen's centre; mirroring it back
+		// puts the arrow on the target's side.
 		if (tempV3.z < 0) {
-			tempV3.x *= -1;
-			tempV3.y *= -1;
+			tempV3.x = Screen.width - tempV3.x;
+			tempV3.y = Screen.height - tempV3.y;
 		}
 
 		// Only off-screen targets get an arrow; on-screen ones hide it.

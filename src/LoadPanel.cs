@@ -59,15 +59,16 @@ public class LoadPanel : MonoBehaviour {
 		yield return new WaitForEndOfFrame ();
 		AsyncOperation SceneAsyncOperation = new AsyncOperation ();
 		SceneAsyncOperation = Application.LoadLevelAsync (SceneName);
-		while (SceneAsyncOperation.isDone) {
+		while (!SceneAsyncOperation.isDone) {
 			ToProgress = SceneAsyncOperation.progress;
 			while (DisplayProgress < ToProgress) {
-				// Display progress advances 0.01 per frame, so filling from 0 to 1 takes about 100
-				// frames whatever the load speed.
+				// Display progress advances 0.01 per frame up to the load's progress, so filling from
+				// 0 to 1 takes at least about 100 frames and never runs ahead of the load.
 				DisplayProgress += 0.01f;
 				SetProgress (DisplayProgress);
 				yield return new WaitForEndOfFrame ();
 			}
+			yield return new WaitForEndOfFrame ();
 		}
 
 		ToProgress = 1;

@@ -408,6 +408,10 @@ namespace UnityEngine {
 		/// </summary>
 		internal static int SceneI;
 		/// <summary>
+		/// Number of frames run.
+		/// </summary>
+		internal static int FrameI;
+		/// <summary>
 		/// Every object of the scene.
 		/// </summary>
 		internal static readonly List<GameObject> Objects = new List<GameObject> ();
@@ -440,6 +444,7 @@ namespace UnityEngine {
 		/// running before the frame.
 		/// </summary>
 		public static void RunFrame (float seconds) {
+			FrameI++;
 			Time.FrameTime = seconds;
 			Coroutine[] coroutines = Coroutines.ToArray ();
 			Behaviour[] behaviours = Behaviours.ToArray ();

@@ -82,7 +82,7 @@ namespace UnityEngine {
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 
 		/// <summary>
-		/// Starts loading a scene; there are no scenes here, so the load never finishes.
+		/// Starts loading a scene; there are no scenes here, so the load is done at the next frame.
 		/// </summary>
 		public static AsyncOperation LoadLevelAsync (string name) {
 			return new AsyncOperation ();
@@ -100,13 +100,21 @@ namespace UnityEngine {
 	/// </summary>
 	public class AsyncOperation {
 		/// <summary>
-		/// Whether it has finished.
+		/// The host's frame when the load began.
 		/// </summary>
-		public bool isDone { get; private set; }
+		readonly int StartFrameI = Host.FrameI;
+		/// <summary>
+		/// Whether it has finished: a frame has run since it began.
+		/// </summary>
+		public bool isDone {
+			get { return Host.FrameI > StartFrameI; }
+		}
 		/// <summary>
 		/// Share done, 0 to 1.
 		/// </summary>
-		public float progress { get; private set; }
+		public float progress {
+			get { return isDone ? 1f : 0f; }
+		}
 	}
 
 	/// <summary>

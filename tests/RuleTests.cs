@@ -200,8 +200,9 @@ public class RuleTests : GameTest {
 	public void ArrowMirrorsTargetsBehindTheCamera () {
 		StartMainChapter (1);
 		HintPosition hint = GamePanel.Self.BossHintPositionScript;
-		hint.SetHintPosition (new Vector3 (100f, 50f, -10f));
-		Assert.Equal (new Vector3 (-200f, -130f, 0f), hint.transform.localPosition);
-		Assert.True (hint.HintRotation.up.x < 0f && hint.HintRotation.up.y < 0f);
+		// The stand-in camera projects it to (900, 240); mirrored about the centre, (-100, 240).
+		hint.SetHintPosition (new Vector3 (500f, 0f, -10f));
+		Assert.Equal (new Vector3 (-200f, 0f, 0f), hint.transform.localPosition);
+		Assert.InRange (Vector3.Angle (hint.HintRotation.up, new Vector3 (-1f, 0f, 0f)), 0f, 0.1f);
 	}
 }
