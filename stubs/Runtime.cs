@@ -152,8 +152,8 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// A camera: a plain orthographic projection, one world unit a pixel, looking down its own z,
-	/// its position at the screen's centre.
+	/// A camera: one world unit a pixel, looking down its own z, its position at the screen's
+	/// centre; a point behind it projects mirrored about the centre, as a perspective camera's does.
 	/// </summary>
 	public class Camera : Behaviour {
 		/// <summary>
@@ -162,10 +162,15 @@ namespace UnityEngine {
 		public static Camera main;
 
 		/// <summary>
-		/// A world point on the screen; z is the depth in front of the camera.
+		/// A world point on the screen; z is the depth in front of the camera, and a point behind it
+		/// is mirrored about the screen's centre.
 		/// </summary>
 		public Vector3 WorldToScreenPoint (Vector3 position) {
 			Vector3 local = transform.InverseTransformPoint (position);
+			if (local.z < 0) {
+				local.x = -local.x;
+				local.y = -local.y;
+			}
 			return new Vector3 (local.x + Screen.width / 2f, local.y + Screen.height / 2f, local.z);
 		}
 		/// <summary>

@@ -200,9 +200,10 @@ public class RuleTests : GameTest {
 	public void ArrowMirrorsTargetsBehindTheCamera () {
 		StartMainChapter (1);
 		HintPosition hint = GamePanel.Self.BossHintPositionScript;
-		// The stand-in camera projects it to (900, 240); mirrored about the centre, (-100, 240).
+		// Behind and to the right: the camera projects it mirrored to (-100, 240); mirrored back,
+		// (900, 240), so the arrow stands on the right, pointing right.
 		hint.SetHintPosition (new Vector3 (500f, 0f, -10f));
-		Assert.Equal (new Vector3 (-200f, 0f, 0f), hint.transform.localPosition);
-		Assert.InRange (Vector3.Angle (hint.HintRotation.up, new Vector3 (-1f, 0f, 0f)), 0f, 0.1f);
+		Assert.Equal (new Vector3 (200f, 0f, 0f), hint.transform.localPosition);
+		Assert.InRange (Vector3.Angle (hint.HintRotation.up, new Vector3 (1f, 0f, 0f)), 0f, 0.1f);
 	}
 }
