@@ -206,7 +206,7 @@ public class GamePanel : MonoBehaviour {
 		}
 
 		// 教学关时隐藏其他按钮
-		if (DataManager.CurChapterLevel == 0 && DataManager.CurChapterType == 0) {
+		if (DataManager.CurChapterLevel == 0 && DataManager.CurChapterType == ChapterTypeEnum.Main) {
 			DataManager.Self.IsTeachGame = false;
 			UIManager.Self.TeachPanelScropt.TeachType = TeachTypeEnum.Null;
 			this.BagBtn.gameObject.SetActive (false);
@@ -337,11 +337,11 @@ public class GamePanel : MonoBehaviour {
 		}
 		if (this.HP != Player.Self.CurHP) {
 			this.HP = Player.Self.CurHP;
-			this.HPImage.fillAmount = (float)Player.Self.CurHP / (float)Player.Self.MaxHP;
+			this.HPImage.fillAmount = (float)Player.Self.CurHP / Player.Self.MaxHP;
 		}
 		if (this.EXP != DataManager.Self.SavePlayerExp) {
 			this.EXP = DataManager.Self.SavePlayerExp;
-			this.ExpImage.fillAmount = (float)DataManager.Self.SavePlayerExp / (float)Player.Self.MaxEXP;
+			this.ExpImage.fillAmount = (float)DataManager.Self.SavePlayerExp / Player.Self.MaxEXP;
 		}
 		if (CoinNumber != DataManager.Self.SaveCoin) {
 			this.CoinNumber = DataManager.Self.SaveCoin;
@@ -375,7 +375,7 @@ public class GamePanel : MonoBehaviour {
 		// 狂暴数字显示
 		if (this.Violent != Player.Self.CurViolent) {
 			this.Violent = Player.Self.CurViolent;
-			this.ViolentImage.fillAmount = (float)Violent / (float)Player.Self.MaxViolent;
+			this.ViolentImage.fillAmount = (float)Violent / Player.Self.MaxViolent;
 		}
 		// Checked every frame: once the rage bar is full and the player isn't raging, the skill
 		// button appears. The rage tutorial is requested until SaveIsTeachViolent becomes true.
