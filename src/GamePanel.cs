@@ -284,14 +284,14 @@ public class GamePanel : MonoBehaviour {
 
 			// Remaining survival seconds, clamped at 0. Example: Nmber 120, CurTime 45.7: 120-45 =
 			// 75.
-			int temp = DataManager.CurChapterScript.Nmber - (int)DataManager.CurChapterManagerScript.CurTime;
-			if (temp < 0) {
-				temp = 0;
+			int survivalTime = DataManager.CurChapterScript.Nmber - (int)DataManager.CurChapterManagerScript.CurTime;
+			if (survivalTime < 0) {
+				survivalTime = 0;
 			}
 			// Each cached "final displayed" value is compared with the live value, so sprites and
 			// text are only rebuilt when the number changes.
-			if (this.ChapterTargetNum != temp) {
-				this.ChapterTargetNum = temp;
+			if (this.ChapterTargetNum != survivalTime) {
+				this.ChapterTargetNum = survivalTime;
 				UIManager.Self.SetImageNumber (this.ChapterTargetNum, this.CurWinConditionNumImages, NumSpriteTypeEnum.White, false, true);
 			}
 			break;
@@ -305,12 +305,12 @@ public class GamePanel : MonoBehaviour {
 
 			// The difference is truncated toward zero before the clamp. Example: WinPointTime 60,
 			// CurTime 59.4 gives 0.6, which shows 0.
-			int temp3 = (int)(DataManager.CurChapterScript.WinPointTime - DataManager.CurChapterManagerScript.CurTime);
-			if (temp3 < 0) {
-				temp3 = 0;
+			int protectTime = (int)(DataManager.CurChapterScript.WinPointTime - DataManager.CurChapterManagerScript.CurTime);
+			if (protectTime < 0) {
+				protectTime = 0;
 			}
-			if (this.ChapterTargetNum != temp3) {
-				this.ChapterTargetNum = temp3;
+			if (this.ChapterTargetNum != protectTime) {
+				this.ChapterTargetNum = protectTime;
 				UIManager.Self.SetImageNumber (this.ChapterTargetNum, this.CurWinConditionNumImages, NumSpriteTypeEnum.White, false, true);
 			}
 			break;
@@ -318,12 +318,12 @@ public class GamePanel : MonoBehaviour {
 		
 			// Waves left before the boss. Positive counts are drawn. At exactly 0 the win hint is
 			// hidden. Negative values are never drawn.
-			int temp2 = DataManager.CurChapterScript.LoopPoint - DataManager.CurChapterManagerScript.ZombieWaveI;
-			if (temp2 > 0 && this.ChapterTargetNum != temp2) {
-				this.ChapterTargetNum = temp2;
+			int bossWaveNum = DataManager.CurChapterScript.LoopPoint - DataManager.CurChapterManagerScript.ZombieWaveI;
+			if (bossWaveNum > 0 && this.ChapterTargetNum != bossWaveNum) {
+				this.ChapterTargetNum = bossWaveNum;
 				UIManager.Self.SetImageNumber (this.ChapterTargetNum, this.CurWinConditionNumImages, NumSpriteTypeEnum.White, false, true);
-			}else if(temp2 == 0 && this.ChapterTargetNum != temp2) {
-				this.ChapterTargetNum = temp2;
+			}else if(bossWaveNum == 0 && this.ChapterTargetNum != bossWaveNum) {
+				this.ChapterTargetNum = bossWaveNum;
 				UIManager.Self.SetImageNumber (this.ChapterTargetNum, this.CurWinConditionNumImages, NumSpriteTypeEnum.White, false, true);
 				this.WinHintObj.SetActive (false);
 			}
@@ -617,42 +617,42 @@ public class GamePanel : MonoBehaviour {
 		// first weight that takes the roll below zero wins. Example: Bomb 10, Bullet 30, roll 25:
 		// 25-10=15, then 15-30<0, so Bullet. If the roll is still not below zero after Shield, no
 		// prop is given, but the hint and the 1 s cooldown are already set.
-		int temp = Random.Range (0, DataManager.CurChapterManagerScript.AllPropWeight);
+		int randomWeight = Random.Range (0, DataManager.CurChapterManagerScript.AllPropWeight);
 		// The weights are read from ChapterScripts at CurChapterLevel, so that index must exist in
 		// the chapter manager.
-		int temp2 = DataManager.CurChapterLevel;
-		temp -= DataManager.CurChapterManagerScript.ChapterScripts [temp2].PropWeight.Bomb;
-		if (temp < 0) {	// 炸弹道具，无敌
+		int chapterLevel = DataManager.CurChapterLevel;
+		randomWeight -= DataManager.CurChapterManagerScript.ChapterScripts [chapterLevel].PropWeight.Bomb;
+		if (randomWeight < 0) {	// 炸弹道具，无敌
 			PropHintImage.sprite = PropHintSprites [0];
 			Player.Self.SetBombPropEffect (8f);
 			return;
 		}
-		temp -= DataManager.CurChapterManagerScript.ChapterScripts [temp2].PropWeight.Bullet;
-		if (temp < 0) {	// buff，增加攻击
+		randomWeight -= DataManager.CurChapterManagerScript.ChapterScripts [chapterLevel].PropWeight.Bullet;
+		if (randomWeight < 0) {	// buff，增加攻击
 			PropHintImage.sprite = PropHintSprites [1];
 			Player.Self.SetBuffCritical (30f, 10f);
 			return;
 		}
-		temp -= DataManager.CurChapterManagerScript.ChapterScripts [temp2].PropWeight.Gear;
-		if (temp < 0) {	// buff，增加移速
+		randomWeight -= DataManager.CurChapterManagerScript.ChapterScripts [chapterLevel].PropWeight.Gear;
+		if (randomWeight < 0) {	// buff，增加移速
 			PropHintImage.sprite = PropHintSprites [2];
 			Player.Self.SetBuffSpeed (1.5f, 10f);
 			return;
 		}
-		temp -= DataManager.CurChapterManagerScript.ChapterScripts [temp2].PropWeight.GunBox;
-		if (temp < 0) {	// 赠送武器
+		randomWeight -= DataManager.CurChapterManagerScript.ChapterScripts [chapterLevel].PropWeight.GunBox;
+		if (randomWeight < 0) {	// 赠送武器
 			PropHintImage.sprite = PropHintSprites [3];
 			DataManager.CurChapterManagerScript.PlayerGetRandomGun ();
 			return;
 		}
-		temp -= DataManager.CurChapterManagerScript.ChapterScripts [temp2].PropWeight.HP;
-		if (temp < 0) {	// 补充HP道具
+		randomWeight -= DataManager.CurChapterManagerScript.ChapterScripts [chapterLevel].PropWeight.HP;
+		if (randomWeight < 0) {	// 补充HP道具
 			PropHintImage.sprite = PropHintSprites [4];
 			Player.Self.SetRecoverHPEffect ();
 			return;
 		}
-		temp -= DataManager.CurChapterManagerScript.ChapterScripts [temp2].PropWeight.Shield;
-		if (temp < 0) {	// 护盾道具，无敌
+		randomWeight -= DataManager.CurChapterManagerScript.ChapterScripts [chapterLevel].PropWeight.Shield;
+		if (randomWeight < 0) {	// 护盾道具，无敌
 			PropHintImage.sprite = PropHintSprites [5];
 			Player.Self.SetBuffShield ();
 			return;
