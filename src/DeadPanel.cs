@@ -38,8 +38,7 @@ public class DeadPanel : MonoBehaviour {
         UIManager.Self.SelectCapterPanelScript.gameObject.SetActive(true);
     }
     IEnumerator LoadSelectCapterScene() {
-        Coroutine LoadCoroutine = StartCoroutine(UIManager.Self.LoadPanelScript.LoadScene("SelectCapter"));
-        yield return LoadCoroutine;
+        yield return StartCoroutine(UIManager.Self.LoadPanelScript.LoadScene("SelectCapter"));
         gameObject.SetActive(false);
     }
     void SetRevive() {

@@ -238,8 +238,7 @@ public class GameWinPanel : MonoBehaviour {
 	IEnumerator LoadSelectCapterScene () {
 		// The panel is hidden only after loading finishes, because deactivating it would stop this
 		// coroutine.
-		Coroutine LoadCoroutine = StartCoroutine (UIManager.Self.LoadPanelScript.LoadScene ("SelectCapter"));
-		yield return LoadCoroutine;
+		yield return StartCoroutine (UIManager.Self.LoadPanelScript.LoadScene ("SelectCapter"));
 		gameObject.SetActive (false);
 		UIManager.Self.SelectCapterPanelScript.gameObject.SetActive (true);
 	}

@@ -57,8 +57,7 @@ public class LoadPanel : MonoBehaviour {
 		float ToProgress = 0;
 		// Waits a frame so the reset bar and the tip are drawn before loading starts.
 		yield return new WaitForEndOfFrame ();
-		AsyncOperation SceneAsyncOperation = new AsyncOperation ();
-		SceneAsyncOperation = Application.LoadLevelAsync (SceneName);
+		AsyncOperation SceneAsyncOperation = Application.LoadLevelAsync (SceneName);
 		while (!SceneAsyncOperation.isDone) {
 			ToProgress = SceneAsyncOperation.progress;
 			while (DisplayProgress < ToProgress) {
