@@ -126,12 +126,12 @@ public class PlayerModel : MonoBehaviour {
 				ThisAnimator.SetBool ("IsReload", true);
 				// Remembers which gun began reloading, so equipping another gun cancels the
 				// reload.
-				CurReloadGunI = (int)DataManager.Self.SaveEquipGunI;
+				CurReloadGunI = DataManager.Self.SaveEquipGunI;
 				StateType = StateTypeEnum.Reload;
 			}
 			break;
 		case StateTypeEnum.Reload:
-			if (CurReloadGunI != (int)DataManager.Self.SaveEquipGunI ||
+			if (CurReloadGunI != DataManager.Self.SaveEquipGunI ||
 				BagPanel.Self.CurBagPanelTitleEnum == BagPanelTitleEnum.BeatArm || IsCelebrate) {
 				ThisAnimator.SetBool ("IsReload", false);
 				IsReload = false;
